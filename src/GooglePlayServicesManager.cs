@@ -1,0 +1,42 @@
+/*
+ * Connects to Google Play services and listens for connection and score events; Start does this on
+ * its own only when GameConstants.signupGooglePlayServices is 1. The task argument is never read,
+ * so every caller gets the same connect flow.
+ */
+using UnityEngine;
+
+public class GooglePlayServicesManager : MonoBehaviour {
+	private string playerLabel = "Player disconnected";
+	private int score = 100;
+	private GPLeaderBoard loadedLeaderBoard;
+
+	// Use this for initialization
+	void Start () {
+		if (GameConstants.signupGooglePlayServices == 1)
+		{
+			intializeGooglePlayServices (string.Empty);
+		}
+	
+	}
+	public void  intializeGooglePlayServices(string task)
+	{
+		// Listeners are added before connect so that the connection result event is not missed.
+		GooglePlayConnection.instance.addEventListener("player_connected", OnAuth);
+		GooglePlayConnection.instance.addEventListener("player_disconnected", OnAuthFailed);
+		GooglePlayManager.instance.addEventListener ("score_request_received", OnScoreListLoaded);
+		GooglePlayConnection.instance.connect();
+	}
+	void OnScoreListLoaded() {
+		// Caches the leaderboard for the game's key once a score list has arrived.
+		loadedLeaderBoard = GooglePlayManager.instance.GetLeaderBoard (GameConstants.leaderBoardKey);
+	}
+
+	
+	private void OnAuth() {
+		Debug.Log ("Player Authed");
+	}
+	
+	private void OnAuthFailed() {
+		Debug.Log ("Player auntification failed");
+	}
+}
