@@ -48,7 +48,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour {
 	}
 	
 	public void rateusButtonClicked(){
-		ControllerScript.hasUserRatedApp();
+		ControllerScript.userHasRatedApp();
 		Application.OpenURL (GameConstants.ratepopubUrl);
 	}
 	

@@ -60,8 +60,8 @@ public class SelectionMenuListener : MainMenuListener
 		else if (GameConstants.coinsToUnlockKnockOut <= GameConstants.getCoins()){
 			isTournmaentGoingToUnlock = false;
 			
-			// The event is static and outlives the dialog, so the handler stays attached until
-			// OnDestroy removes it.
+			// The dialog drops every listener when it closes, so the handler is attached again
+			// each time the dialog opens.
 			AlertDialogManager.AlertDialogConfirmButtonClicked += new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 			
 			// The dialog reads these static fields, so they are set before the prefab is
@@ -124,7 +124,7 @@ public class SelectionMenuListener : MainMenuListener
 		// Training leaves the MenuManager state untouched; the loading overlay covers the
 		// asynchronous scene load, which replaces this menu.
 		Instantiate (Resources.Load ("SubMenus/LoadingMenu"));
-		Application.LoadLevelAsync ("Football_match");
+		Application.LoadLevelAsync ("Football_Match");
 	}
 
 	

@@ -109,9 +109,10 @@ public class SettingsMenuListener : MonoBehaviour {
 	
 	public void OpenLeaderboard(){
 		// When not connected, this only starts sign-in, tagged "leaderboard", and the board is not
-		// shown now. It needs an object tagged UI that has GooglePlayServicesManager.
+		// shown until it succeeds. It needs an object tagged GooglePlayServices that has
+		// GooglePlayServicesManager.
 		if(GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED){
-			GameObject.FindGameObjectWithTag("UI").GetComponent<GooglePlayServicesManager>().intializeGooglePlayServices("leaderboard");
+			GameObject.FindGameObjectWithTag("GooglePlayServices").GetComponent<GooglePlayServicesManager>().intializeGooglePlayServices("leaderboard");
 
 		}else
 			GooglePlayManager.instance.showLeaderBoard(GameConstants.leaderBoardKey);
@@ -120,14 +121,14 @@ public class SettingsMenuListener : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Confirm saves the chosen mode's static values, and cancel quits and resets them. Both return
-	/// the menu state to SETTING_MENU.
+	/// Confirm quits and resets the chosen mode's static values, and cancel keeps them saved. Both
+	/// return the menu state to SETTING_MENU.
 	/// </summary>
 	private void AlertDialogConfirmButtonClicked(){
 		if(isKnockoutAlertDialog){
-			GameConstants.SaveKnockoutStaticVariablesValue();
+			GameConstants.KnockoutQuitAndResetStaticVariables();
 		}else{
-			GameConstants.SavetournamentStaticVariablesValue();
+			GameConstants.tournamentQuitAndResetStaticVariables();
 		}
 		
 		MenuManager.state = MenuManager.MenuState.SETTING_MENU;
@@ -135,9 +136,9 @@ public class SettingsMenuListener : MonoBehaviour {
 	
 	private void AlertDialogCancelButtonClicked(){
 		if(isKnockoutAlertDialog){
-			GameConstants.KnockoutQuitAndResetStaticVariables();
+			GameConstants.SaveKnockoutStaticVariablesValue();
 		}else{
-			GameConstants.tournamentQuitAndResetStaticVariables();
+			GameConstants.SavetournamentStaticVariablesValue();
 		}
 		MenuManager.state = MenuManager.MenuState.SETTING_MENU;
 	}

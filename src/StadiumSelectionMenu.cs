@@ -8,7 +8,7 @@ public class StadiumSelectionMenu : MonoBehaviour {
 	
 	/// <summary>
 	/// This flag tells the shared confirm handler which stadium to buy. It is true only after
-	/// stadium 2's dialog opens. Confirm and cancel both destroy this menu, so the flag never
+	/// stadium 2's dialog opens. Confirm leaves this menu and cancel clears the flag, so it never
 	/// outlives one dialog.
 	/// </summary>
 	bool isStadium2Unlock;
@@ -147,10 +147,11 @@ public class StadiumSelectionMenu : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Cancel closes the whole stadium menu, not only the dialog.
+	/// Cancel closes only the dialog. Clearing the flag keeps a later stadium 3 confirm from buying
+	/// stadium 2.
 	/// </summary>
 	private void AlertDialogCancelButtonClicked(){
-		Destroy(transform.root.gameObject);
+		isStadium2Unlock = false;
 	}
 	
 	public void animateNextButton(){

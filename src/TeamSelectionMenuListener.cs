@@ -23,7 +23,7 @@ public class TeamSelectionMenuListener : MainMenuListener {
 
 		arrayOfTeamLogo = ControllerScript.getArrayOfTeams ();
 		// On a first run there is no team yet, so the first entry of the team list is used.
-		if (GameConstants.mySelectedTeam == null) {
+		if (GameConstants.mySelectedTeam == string.Empty) {
 			GameConstants.mySelectedTeam=arrayOfTeamLogo[0];
 		}
 
