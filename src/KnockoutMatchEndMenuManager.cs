@@ -99,12 +99,13 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour {
 	public void nextMatchButtonClicked ()
 	{
 		Time.timeScale = 1.0f;
-		MenuManager.state = MenuManager.MenuState.VERSUS_MENU;
+		MenuManager.state = MenuManager.MenuState.KNOCKOUT_MENU;
 		Application.LoadLevel("MainMenuScene");
 	}
 	
 	public void tellFriendButtonClicked ()
 	{
+		Instantiate (Resources.Load("SubMenus/SharingDialog"));
 	}
 	
 	public void QuitMatchButtonClicked()

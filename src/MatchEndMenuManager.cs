@@ -49,6 +49,7 @@ public class MatchEndMenuManager : MonoBehaviour {
 	}
 	
 	public void tellFriendButtonClicked(){
+		Instantiate(Resources.Load("SubMenus/SharingDialog"));
 	}
 	
 	public void QuitMatchButtonClicked(){

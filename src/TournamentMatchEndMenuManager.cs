@@ -288,7 +288,7 @@ public class TournamentMatchEndMenuManager : MonoBehaviour
 	
 	
 	public void tellFriendButtonClicked(){
-		
+		Instantiate(Resources.Load("SubMenus/SharingDialog"));
 	}
 	public void QuitMatchButtonClicked(){
 		
@@ -519,7 +519,7 @@ public class TournamentMatchEndMenuManager : MonoBehaviour
 		
 		Debug.Log ("first winner is "+ winner.name+" "+winner.pointss);
 		
-		for(int i=0 ;i < tournamentPlayingTeams.Count-1 ;i++ ){
+		for(int i=tournamentPlayingTeams.Count-2 ;i >= 0 ;i-- ){
 			
 			tournamentTeam team = (tournamentTeam) tournamentPlayingTeams[i];
 			
