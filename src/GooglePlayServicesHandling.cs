@@ -3,8 +3,8 @@
  * leaderboard and achievement screens, a purchase, a fixed score submission, a local notification,
  * rate and plain dialogs, a Google Plus button and a Facebook page. The leaderboard and
  * achievement buttons first check the connection. When it is down they ask the
- * GooglePlayServicesManager on the object tagged "GooglePlayServices" to connect. That manager
- * ignores the task string, so the requested screen only opens on a later click once connected.
+ * GooglePlayServicesManager on the object tagged "GooglePlayServices" to connect, and the manager
+ * opens the requested screen once connected.
  */
 using UnityEngine;
 

@@ -1,7 +1,7 @@
 /*
  * Connects to Google Play services and listens for connection and score events; Start does this on
- * its own only when GameConstants.signupGooglePlayServices is 1. The task argument is never read,
- * so every caller gets the same connect flow.
+ * its own only when GameConstants.signupGooglePlayServices is 1. The task ("leaderboard" or
+ * "achievements") is kept, and that screen opens once the player is connected.
  */
 using UnityEngine;
 
@@ -9,6 +9,7 @@ public class GooglePlayServicesManager : MonoBehaviour {
 	private string playerLabel = "Player disconnected";
 	private int score = 100;
 	private GPLeaderBoard loadedLeaderBoard;
+	private string pendingTask;
 
 	// Use this for initialization
 	void Start () {
@@ -20,6 +21,7 @@ public class GooglePlayServicesManager : MonoBehaviour {
 	}
 	public void  intializeGooglePlayServices(string task)
 	{
+		pendingTask = task;
 		// Listeners are added before connect so that the connection result event is not missed.
 		GooglePlayConnection.instance.addEventListener("player_connected", OnAuth);
 		GooglePlayConnection.instance.addEventListener("player_disconnected", OnAuthFailed);
@@ -34,6 +36,12 @@ public class GooglePlayServicesManager : MonoBehaviour {
 	
 	private void OnAuth() {
 		Debug.Log ("Player Authed");
+		if (pendingTask == "leaderboard")
+			GooglePlayManager.instance.showLeaderBoardById (GameConstants.leaderBoardKey);
+		else if (pendingTask == "achievements")
+			GooglePlayManager.instance.showAchivmentsUI ();
+		// Each request adds its listeners again, so the task is used once.
+		pendingTask = string.Empty;
 	}
 	
 	private void OnAuthFailed() {

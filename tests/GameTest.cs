@@ -20,6 +20,7 @@ public abstract class GameTest
 		GameModeManager.mode = GameModeManager.GameMode.QUICK_MATCH;
 		GameConstants.isHalfTimeAnimationRunning = false;
 		InGameState_Script.gameTime = 0;
+		GameConstants.signupGooglePlayServices = 1;
 	}
 
 	protected static GameObject Open(string path)
