@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The match counts that the summary shows; the match fills them.
 /// </summary>

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The map (continent) picked on the map screen and the opponent picked on the country screen.
 /// </summary>

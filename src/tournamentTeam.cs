@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// One team's line in the tournament table.
 /// </summary>
