@@ -22,8 +22,7 @@ public class Singletone<T> : MonoBehaviour where T : MonoBehaviour
 				{
 					var holder = new GameObject(typeof(T).Name);
 					DontDestroyOnLoad(holder);
-					mInstance = (T)holder.Attach(typeof(T));
-					Engine.Call(mInstance, "Awake");
+					mInstance = holder.AddComponent<T>();
 				}
 			}
 			return mInstance;

@@ -63,10 +63,9 @@ public static class Engine
 
 	public static void Frame()
 	{
-		keysDown.Clear(); keysDown.UnionWith(nextKeys); nextKeys.Clear();
+		keysDown.UnionWith(nextKeys); nextKeys.Clear();
 		guiPressed = nextGui; nextGui = null;
-		var live = Behaviours();
-		foreach (var b in live.Where(b => !b.started)) { b.started = true; Call(b, "Start"); }
+		foreach (var b in Behaviours().Where(b => !b.started)) { b.started = true; Call(b, "Start"); }
 		foreach (var b in Behaviours()) if (b.started) Call(b, "Update");
 		foreach (var p in invokes.ToList())
 		{
