@@ -99,7 +99,17 @@ public static class Program
 		if (!t.gameObject.activeSelf) return;
 		UILabel label = t.gameObject.GetComponent<UILabel>();
 		UISprite sprite = t.gameObject.GetComponent<UISprite>();
-		Console.WriteLine(indent + t.gameObject.name + (label != null ? " \"" + label.text + "\"" : "") + (sprite != null ? " [" + sprite.spriteName + "]" : ""));
+		Vector3 at = t.position, scale = t.localScale;
+		string place = (at.x != 0 || at.y != 0 || at.z != 0 ? " at " + Text(at) : "") + (scale.x != 1 || scale.y != 1 || scale.z != 1 ? " scale " + Text(scale) : "");
+		string states = string.Concat(t.gameObject.GetComponentsInChildren<MonoBehaviour>().Where(c => c.gameObject == t.gameObject)
+			.SelectMany(c => c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.FieldType.IsEnum), (c, f) => " " + f.Name + "=" + f.GetValue(c)));
+		Console.WriteLine(indent + t.gameObject.name + (label != null ? " \"" + label.text + "\"" : "") + (sprite != null ? " [" + sprite.spriteName + "]" : "") + place + states);
 		for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), indent + "  ");
+	}
+
+	// Written as `set` takes it: x,y,z.
+	static string Text(Vector3 v)
+	{
+		return string.Join(",", new[] { v.x, v.y, v.z }.Select(n => n.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)));
 	}
 }

@@ -121,8 +121,8 @@ public class SettingsMenuListener : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Confirm quits and resets the chosen mode's static values, and cancel keeps them saved. Both
-	/// return the menu state to SETTING_MENU.
+	/// Confirm quits and resets the chosen mode's static values, and cancel leaves the saved ones as
+	/// they are. Both return the menu state to SETTING_MENU.
 	/// </summary>
 	private void AlertDialogConfirmButtonClicked(){
 		if(isKnockoutAlertDialog){
@@ -135,11 +135,6 @@ public class SettingsMenuListener : MonoBehaviour {
 	}
 	
 	private void AlertDialogCancelButtonClicked(){
-		if(isKnockoutAlertDialog){
-			GameConstants.SaveKnockoutStaticVariablesValue();
-		}else{
-			GameConstants.SavetournamentStaticVariablesValue();
-		}
 		MenuManager.state = MenuManager.MenuState.SETTING_MENU;
 	}
 	

@@ -162,9 +162,10 @@ public class TeamSelectionMenuListener : MainMenuListener {
 	}
 	
 	/// <summary>
-	/// Leaves without saving or resetting anything.
+	/// Leaves without saving or resetting anything, with the saved team back in place.
 	/// </summary>
 	void AlertDialogCancelButtonClicked(){
+		GameConstants.loadMySelectedTeam();
 		OpenSelectionMenu();
 	}
 	

@@ -188,6 +188,11 @@ public static class Engine
 
 	public static object Parse(string value, Type type)
 	{
+		if (type == typeof(Vector3))
+		{
+			float[] xyz = value.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+			return new Vector3(xyz[0], xyz[1], xyz[2]);
+		}
 		return type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 	}
 

@@ -87,6 +87,12 @@ public class MenuTests : GameTest
 		GameConstants.SavetournamentStaticVariablesValue();
 		Open("Menus/TeamSelectMenu");
 		Send("TeamSelectMenu", "sliderFlagButtonClicked", Find("Brazil"));
+		Send("TeamSelectMenu", "nextButtonClicked");
+		Send("AlertDialog", "closeButtonClicked");
+		Assert.Equal("Spain", GameConstants.mySelectedTeam);
+		Assert.Equal(2, PlayerPrefs.GetInt("knockoutMatchNumber"));
+		Open("Menus/TeamSelectMenu");
+		Send("TeamSelectMenu", "sliderFlagButtonClicked", Find("Brazil"));
 		Assert.Equal("Brazil", Text("teamName"));
 		Send("TeamSelectMenu", "nextButtonClicked");
 		Assert.Equal("Spain", PlayerPrefs.GetString("mySelectedTeam"));
@@ -276,8 +282,7 @@ public class MenuTests : GameTest
 		Assert.True(ControllerScript.isSoundOn() && music.isPlaying);
 		Send("SettingsMenu", "facebookShareStatus");
 		Assert.False(ControllerScript.isFacebookSharingEnabled());
-		GameConstants.knockoutMatchNumber = 2;
-		GameConstants.SaveKnockoutStaticVariablesValue();
+		PlayerPrefs.SetInt("knockoutMatchNumber", 2);
 		Send("SettingsMenu", "ResetKnockout");
 		Send("AlertDialog", "closeButtonClicked");
 		Assert.Equal(2, PlayerPrefs.GetInt("knockoutMatchNumber"));
