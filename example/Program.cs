@@ -57,7 +57,7 @@ public static class Program
 				{
 					GameObject target = Target(rest, out string[] after);
 					string[] member = after[0].Split('.');
-					Set(Engine.FindType(member[0]).GetField(member[1]), target.GetComponentsInChildren<Component>().First(c => c.gameObject == target && c.GetType().Name == member[0]), after[1]);
+					Set(Engine.FindType(member[0]).GetField(member[1]), target.GetComponents<Component>().First(c => c.GetType().Name == member[0]), after[1]);
 				}
 				break;
 			case "show": Show(); break;
@@ -101,7 +101,7 @@ public static class Program
 		UISprite sprite = t.gameObject.GetComponent<UISprite>();
 		Vector3 at = t.position, scale = t.localScale;
 		string place = (at.x != 0 || at.y != 0 || at.z != 0 ? " at " + Text(at) : "") + (scale.x != 1 || scale.y != 1 || scale.z != 1 ? " scale " + Text(scale) : "");
-		string states = string.Concat(t.gameObject.GetComponentsInChildren<MonoBehaviour>().Where(c => c.gameObject == t.gameObject)
+		string states = string.Concat(t.gameObject.GetComponents<MonoBehaviour>()
 			.SelectMany(c => c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.FieldType.IsEnum), (c, f) => " " + f.Name + "=" + f.GetValue(c)));
 		Console.WriteLine(indent + t.gameObject.name + (label != null ? " \"" + label.text + "\"" : "") + (sprite != null ? " [" + sprite.spriteName + "]" : "") + place + states);
 		for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), indent + "  ");

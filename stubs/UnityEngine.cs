@@ -73,7 +73,7 @@ namespace UnityEngine
 			return GetComponents<T>().Concat(transform.children.SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray();
 		}
 
-		T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
+		public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
 
 		public void SendMessage(string methodName, object value = null)
 		{
