@@ -22,7 +22,9 @@ public class GooglePlayServicesManager : MonoBehaviour {
 	public void  intializeGooglePlayServices(string task)
 	{
 		pendingTask = task;
-		// Listeners are added before connect so that the connection result event is not missed.
+		// Listeners are added before connect so that the connection result event is not missed,
+		// once: a second request first drops those of the first.
+		removeListeners ();
 		GooglePlayConnection.instance.addEventListener("player_connected", OnAuth);
 		GooglePlayConnection.instance.addEventListener("player_disconnected", OnAuthFailed);
 		GooglePlayManager.instance.addEventListener ("score_request_received", OnScoreListLoaded);
@@ -40,8 +42,18 @@ public class GooglePlayServicesManager : MonoBehaviour {
 			GooglePlayManager.instance.showLeaderBoardById (GameConstants.leaderBoardKey);
 		else if (pendingTask == "achievements")
 			GooglePlayManager.instance.showAchivmentsUI ();
-		// Each request adds its listeners again, so the task is used once.
+		// The task is used once, so a later sign-in opens nothing.
 		pendingTask = string.Empty;
+	}
+
+	void OnDestroy () {
+		removeListeners ();
+	}
+
+	void removeListeners () {
+		GooglePlayConnection.instance.removeEventListener("player_connected", OnAuth);
+		GooglePlayConnection.instance.removeEventListener("player_disconnected", OnAuthFailed);
+		GooglePlayManager.instance.removeEventListener ("score_request_received", OnScoreListLoaded);
 	}
 	
 	private void OnAuthFailed() {

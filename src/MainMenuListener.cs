@@ -90,7 +90,6 @@ public class MainMenuListener : MonoBehaviour {
 
 	public void LeaderboardButtonClicked ()
 	{
-		PlayerPrefs.DeleteAll();
 		GameAnalyticsManager.SendCustomEvent("mainmenu:leaderboardButton");
 		AndroidNative.HidGooglePlusButton ();
 		// When not connected, services are initialized with the "leaderboard" request; otherwise

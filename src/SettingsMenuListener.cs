@@ -138,6 +138,11 @@ public class SettingsMenuListener : MonoBehaviour {
 		MenuManager.state = MenuManager.MenuState.SETTING_MENU;
 	}
 	
+	void OnDestroy(){
+		AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
+		AlertDialogManager.AlertDialogCancelButtonClicked -= AlertDialogCancelButtonClicked;
+	}
+	
 	/// <summary>
 	/// previousState lets team selection come back here. This menu and any main menu object are
 	/// removed so only the team menu remains.

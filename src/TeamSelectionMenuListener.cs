@@ -26,6 +26,8 @@ public class TeamSelectionMenuListener : MainMenuListener {
 		if (GameConstants.mySelectedTeam == string.Empty) {
 			GameConstants.mySelectedTeam=arrayOfTeamLogo[0];
 		}
+		// The arrows move on from the shown team.
+		indexOfTeam1 = System.Array.IndexOf (arrayOfTeamLogo, GameConstants.mySelectedTeam);
 
 		team1Logo.spriteName = GameConstants.mySelectedTeam;
 		
@@ -143,6 +145,7 @@ public class TeamSelectionMenuListener : MainMenuListener {
 	public void sliderFlagButtonClicked(GameObject flag){
 		team1Logo.spriteName = flag.name;	
 		teamName.text  = flag.name;
+		indexOfTeam1 = System.Array.IndexOf (arrayOfTeamLogo, flag.name);
 		
 		GameConstants.mySelectedTeam = flag.name;
 	}

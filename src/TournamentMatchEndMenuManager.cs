@@ -90,7 +90,6 @@ public class TournamentMatchEndMenuManager : MonoBehaviour
 		// Match numbers start at 0, so TOURNAMENT_MATCHES-1 is the last match. The winner must be
 		// found before the tournament state is reset below.
 		if (GameConstants.tournamentMatchNumber == GameConstants.TOURNAMENT_MATCHES - 1) {
-			GameAnalyticsManager.SendCustomEvent("tournament:win");
 			
 				
 				FindWinner();
@@ -485,7 +484,7 @@ public class TournamentMatchEndMenuManager : MonoBehaviour
 	}
 	
 	void YouWon () {
-		
+		GameAnalyticsManager.SendCustomEvent("tournament:win");
 		
 		if(!AchievementManager.IsAchievementUnlock(AchievementManager.AchievementNames.WINTOURNAMENT)){
 			// The dialog appears only on the first unlock of this achievement.

@@ -40,6 +40,12 @@ public abstract class EventDispatcher<T> : Singletone<T> where T : MonoBehaviour
 		listeners[eventName] = all + handler;
 	}
 
+	public void removeEventListener(string eventName, Action handler)
+	{
+		listeners.TryGetValue(eventName, out Action all);
+		listeners[eventName] = all - handler;
+	}
+
 	protected void dispatch(string eventName)
 	{
 		if (listeners.TryGetValue(eventName, out Action all) && all != null) all();

@@ -43,10 +43,11 @@ public static class Engine
 		return Alive.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? Alive.FirstOrDefault(o => o.name == name || o.name == name + "(Clone)");
 	}
 
-	// Drops the whole scene (with OnDestroy) and the stand-ins' state, between tests.
+	// Drops the whole scene (with OnDestroy, which may make a stand-in's object again) and the
+	// stand-ins' state, between tests.
 	public static void Reset()
 	{
-		foreach (var o in Alive) DestroyNow(o);
+		while (Alive.Any()) foreach (var o in Alive) DestroyNow(o);
 		objects.Clear(); destroyQueue.Clear(); invokes.Clear(); keysDown.Clear(); nextKeys.Clear(); output.Clear();
 		guiPressed = nextGui = sceneToLoad = null;
 		sceneName = "";

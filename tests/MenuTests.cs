@@ -86,6 +86,8 @@ public class MenuTests : GameTest
 		GameConstants.tournamentMatchNumber = 3;
 		GameConstants.SavetournamentStaticVariablesValue();
 		Open("Menus/TeamSelectMenu");
+		Send("DownArrow_1", "OnClick");
+		Assert.Equal("Italy", Sprite("team1Logo"));
 		Send("TeamSelectMenu", "sliderFlagButtonClicked", Find("Brazil"));
 		Send("TeamSelectMenu", "nextButtonClicked");
 		Send("AlertDialog", "closeButtonClicked");
@@ -93,6 +95,9 @@ public class MenuTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt("knockoutMatchNumber"));
 		Open("Menus/TeamSelectMenu");
 		Send("TeamSelectMenu", "sliderFlagButtonClicked", Find("Brazil"));
+		Send("DownArrow_1", "OnClick");
+		Assert.Equal("Argentina", Sprite("team1Logo"));
+		Send("UpArrow_1", "OnClick");
 		Assert.Equal("Brazil", Text("teamName"));
 		Send("TeamSelectMenu", "nextButtonClicked");
 		Assert.Equal("Spain", PlayerPrefs.GetString("mySelectedTeam"));
@@ -294,9 +299,18 @@ public class MenuTests : GameTest
 		Send("SettingsMenu", "ChangeTeam");
 		Assert.True(Shown("TeamSelectMenu"));
 		Assert.False(Shown("MainMenu") || Shown("SettingsMenu"));
+		PlayerPrefs.SetInt("tournamentMatchNumber", 3);
+		PlayerPrefs.SetInt("coins", 500);
 		Open("SubMenus/SettingsMenu");
+		Send("SettingsMenu", "ResetTournament");
 		Send("SettingsMenu", "CloseDialog");
 		Assert.False(Shown("SettingsMenu"));
+		Open("Menus/SelectionMenu");
+		Send("SelectionMenu", "OpenKnockout");
+		Engine.Alive.Last(o => o.name == "AlertDialog(Clone)").SendMessage("confirmButtonClicked");
+		Frames(3);
+		Assert.True(Shown("KnockoutLevelsMenu"));
+		Assert.Equal(3, PlayerPrefs.GetInt("tournamentMatchNumber"));
 	}
 
 	[Fact]

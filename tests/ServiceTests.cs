@@ -27,7 +27,9 @@ public class ServiceTests : GameTest
 	{
 		GameConstants.signupGooglePlayServices = 0;
 		Load("MainMenuScene");
+		PlayerPrefs.SetInt("coins", 250);
 		Send("MainMenu", "LeaderboardButtonClicked");
+		Assert.Equal(250, GameConstants.getCoins());
 		Assert.True(GooglePlayConnection.CheckState());
 		Assert.Equal(1, Count("show leaderboard " + GameConstants.leaderBoardKey));
 		GooglePlayConnection.state = GPConnectionState.STATE_DISCONNECTED;
