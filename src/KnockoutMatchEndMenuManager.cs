@@ -62,11 +62,10 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour {
 				matchSummaryText.text = "Yayy!!!... You won the knockout :)" ;
 				GameAnalyticsManager.SendCustomEvent("knockoutWin");
 				GameConstants.KnockoutQuitAndResetStaticVariables();
-				GameObject isAchievement;
 				// The achievement dialog appears only the first time the knockout is won.
 				if (!AchievementManager.IsAchievementUnlock (AchievementManager.AchievementNames.WINKNOCKOUT))
 				{
-				isAchievement = Instantiate (Resources.Load("SubMenus/AchievementDialog")) as GameObject;
+				Instantiate (Resources.Load("SubMenus/AchievementDialog"));
 					AchievementManager.UnlockAchievement (AchievementManager.AchievementNames.WINKNOCKOUT);
 				}
 				Instantiate (Resources.Load("Menus/VictoryMenu"));

@@ -26,7 +26,7 @@ public class MenuMusicController : MonoBehaviour {
 			// if not, set it to this 
 			mInstance = this;
 			DontDestroyOnLoad(gameObject);
-			Instantiate ((GameObject)Resources.Load ("SubMenus/LoadingMenu"));
+			Instantiate (Resources.Load ("SubMenus/LoadingMenu"));
 
 		}
 		

@@ -176,7 +176,7 @@ public class SelectionMenuListener : MainMenuListener
 			// The achievement dialog appears only the first time; it is instantiated before the
 			// achievement is marked unlocked.
 			if(!AchievementManager.IsAchievementUnlock(AchievementManager.AchievementNames.UNLOCKTOURNAMENT)){
-				GameObject achievemntWon = (GameObject) Instantiate (Resources.Load ("SubMenus/AchievementDialog"));
+				Instantiate (Resources.Load ("SubMenus/AchievementDialog"));
 				AchievementManager.UnlockAchievement(AchievementManager.AchievementNames.UNLOCKTOURNAMENT);
 			}
 
@@ -189,7 +189,7 @@ public class SelectionMenuListener : MainMenuListener
 	    	GameConstants.updateCoins(GameConstants.getCoins() - GameConstants.coinsToUnlockKnockOut);
 
 			if(!AchievementManager.IsAchievementUnlock(AchievementManager.AchievementNames.UNLOCKKNOCKOUT)){
-				GameObject achievemntWon = (GameObject) Instantiate (Resources.Load ("SubMenus/AchievementDialog"));
+				Instantiate (Resources.Load ("SubMenus/AchievementDialog"));
 				AchievementManager.UnlockAchievement(AchievementManager.AchievementNames.UNLOCKKNOCKOUT);
 			}
 

@@ -93,14 +93,14 @@ public class TeamSelectionMenuListener : MainMenuListener {
 		// both the settings and main menus.
 		if(MenuManager.previousState == MenuManager.MenuState.SETTING_MENU){
 			
-			Instantiate((GameObject)Resources.Load ("SubMenus/SettingsMenu"));
-			Instantiate((GameObject)Resources.Load ("Menus/MainMenu"));
+			Instantiate(Resources.Load ("SubMenus/SettingsMenu"));
+			Instantiate(Resources.Load ("Menus/MainMenu"));
 		}
 		else if(MenuManager.previousState == MenuManager.MenuState.MAIN_MENU){
-			Instantiate((GameObject)Resources.Load ("Menus/MainMenu"));
+			Instantiate(Resources.Load ("Menus/MainMenu"));
 		}
 		else{
-			Instantiate((GameObject)Resources.Load ("Menus/SelectionMenu"));
+			Instantiate(Resources.Load ("Menus/SelectionMenu"));
 		}
 		// Destroys the whole menu root, not just this button.
 		Destroy(gameObject.transform.root.gameObject);
@@ -131,7 +131,7 @@ public class TeamSelectionMenuListener : MainMenuListener {
 			
 			AlertDialogManager.descriptionText = "knockouts, tournaments will be reset. ? ";
 			AlertDialogManager.enableCloseButton = true;
-			Instantiate ((GameObject)Resources.Load ("SubMenus/AlertDialog"));
+			Instantiate (Resources.Load ("SubMenus/AlertDialog"));
 			Debug.Log (" -------------- 2 --------------");
 		}
 		else{
@@ -174,7 +174,7 @@ public class TeamSelectionMenuListener : MainMenuListener {
 	
 	void OpenSelectionMenu(){
 		
-		Instantiate ((GameObject)Resources.Load ("Menus/SelectionMenu"));
+		Instantiate (Resources.Load ("Menus/SelectionMenu"));
 		// previousState must take the current state before state is overwritten.
 		MenuManager.previousState = MenuManager.state;
 		MenuManager.state = MenuManager.MenuState.SELECTION_MENU;

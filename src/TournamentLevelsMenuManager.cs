@@ -119,7 +119,7 @@ public class TournamentLevelsMenuManager : MainMenuListener
 		ControllerScript.team2 = GameConstants.tournamentOppenentTeam ;
 		
 		MenuManager.state = MenuManager.MenuState.STADIUM_SELECTION_MENU;
-		Instantiate ((GameObject)Resources.Load ("Menus/StadiumSelectMenu"));
+		Instantiate (Resources.Load ("Menus/StadiumSelectMenu"));
 		Destroy(gameObject.transform.root.gameObject);
 		}
 		
@@ -129,7 +129,7 @@ public class TournamentLevelsMenuManager : MainMenuListener
 	public void backButtonClicked(){
 		
 		MenuManager.state = MenuManager.MenuState.SELECTION_MENU;
-		Instantiate ((GameObject)Resources.Load ("Menus/SelectionMenu"));
+		Instantiate (Resources.Load ("Menus/SelectionMenu"));
 		Destroy(gameObject.transform.root.gameObject);
 	}
 	

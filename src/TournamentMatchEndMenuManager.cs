@@ -269,7 +269,7 @@ public class TournamentMatchEndMenuManager : MonoBehaviour
 		
 		AlertDialogManager.descriptionText =GameConstants.coinsToRestartKnockoutMatch +" coins will be deduct " ;
 		AlertDialogManager.enableCloseButton = true;
-		Instantiate ((GameObject)Resources.Load ("SubMenus/AlertDialog")); 
+		Instantiate (Resources.Load ("SubMenus/AlertDialog")); 
 	}
 	
 	
@@ -398,7 +398,6 @@ public class TournamentMatchEndMenuManager : MonoBehaviour
 			
 			tournamentTeam r1 = (tournamentTeam)b;
 			
-			int returnVal = 1;
 			
 			
 			
@@ -407,22 +406,21 @@ public class TournamentMatchEndMenuManager : MonoBehaviour
 				
 				
 				
-				returnVal =  1;
+				return 1;
 				
 			} else if (r.pointss < r1.pointss) {
 				
 				
 				
-				returnVal =  -1;
+				return -1;
 				
 			} else {
 				
 				
-				returnVal =  0;
+				return 0;
 				
 			}
 			
-			return returnVal;
 			
 		}
 	
@@ -488,19 +486,19 @@ public class TournamentMatchEndMenuManager : MonoBehaviour
 		
 		if(!AchievementManager.IsAchievementUnlock(AchievementManager.AchievementNames.WINTOURNAMENT)){
 			// The dialog appears only on the first unlock of this achievement.
-			GameObject notificationObject=Instantiate((GameObject)Resources.Load ("SubMenus/AchievementDialog")) as GameObject;
+			Instantiate(Resources.Load ("SubMenus/AchievementDialog"));
 
 			AchievementManager.UnlockAchievement(AchievementManager.AchievementNames.WINTOURNAMENT);
 		}
 
 		
-		Instantiate ((GameObject)Resources.Load ("Menus/VictoryMenu"));
+		Instantiate (Resources.Load ("Menus/VictoryMenu"));
 		
 	}
 	
 	void YouLose () {
 		
-		Instantiate ((GameObject)Resources.Load ("SubMenus/LostMenu"));
+		Instantiate (Resources.Load ("SubMenus/LostMenu"));
 		
 	}
 	

@@ -50,7 +50,7 @@ public class VersusMenuListener : MonoBehaviour {
 		   MenuManager.state = MenuManager.MenuState.ACHIEVEMENT_MENU;
 		   MenuManager.previousState = MenuManager.MenuState.VERSUS_MENU;
 
-		   Instantiate((GameObject)Resources.Load ("Menus/PlayerAchievementsMenu"));
+		   Instantiate(Resources.Load ("Menus/PlayerAchievementsMenu"));
 		   Destroy(gameObject.transform.root.gameObject);
 
 
@@ -62,7 +62,7 @@ public class VersusMenuListener : MonoBehaviour {
 				MenuManager.state = MenuManager.MenuState.STADIUM_SELECTION_MENU;
 				MenuManager.previousState = MenuManager.MenuState.VERSUS_MENU;
 
-				Instantiate ((GameObject)Resources.Load ("Menus/StadiumSelectMenu"));
+				Instantiate (Resources.Load ("Menus/StadiumSelectMenu"));
 				Destroy(gameObject.transform.root.gameObject);
 		}
 
