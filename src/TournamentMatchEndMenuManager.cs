@@ -252,7 +252,7 @@ public class TournamentMatchEndMenuManager : MonoBehaviour
 	
 
 		// Sorts ascending by points, so the leader ends up last.
-		GameConstants.tournamentPlayingTeams.Sort(new sortPlayerStatsSpeed());
+		GameConstants.tournamentPlayingTeams.Sort(new sortTeamsByPoints());
 	
 	}
 	
@@ -384,7 +384,7 @@ public class TournamentMatchEndMenuManager : MonoBehaviour
 	/// Orders teams ascending by points. Ties return 0, and ArrayList.Sort does not keep their
 	/// order.
 	/// </summary>
-	private class sortPlayerStatsSpeed : System.Collections.IComparer
+	private class sortTeamsByPoints : System.Collections.IComparer
 	{
 		
 		
