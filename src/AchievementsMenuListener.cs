@@ -80,7 +80,6 @@ public class AchievementsMenuListener : MonoBehaviour
 			progressSlider.value += 0.005f;
 			// The label truncates: 0.375 shows as 37%.
 			percentageSliderLabel.text = "" + (int)(progressSlider.value * 100) + "%";
-			percentageSliderLabel.text = "" + (int)(progressSlider.value * 100) + "%";	
 		}
 		else if( GetComponent<AudioSource>( ) != null)
 		{

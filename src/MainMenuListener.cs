@@ -100,7 +100,7 @@ public class MainMenuListener : MonoBehaviour {
 		} 
 		else 
 		{
-			Singletone<GooglePlayManager>.instance.showLeaderBoard (GameConstants.leaderBoardKey); 
+			GooglePlayManager.instance.showLeaderBoard (GameConstants.leaderBoardKey); 
 		}
 	}
 
