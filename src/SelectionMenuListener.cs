@@ -142,10 +142,10 @@ public class SelectionMenuListener : MainMenuListener
 
 	public void BackButtonClicked ()
 	{
-		GameObject myGameObject = GameObject.FindGameObjectWithTag ("UI");
+		GameObject uiTag = GameObject.FindGameObjectWithTag ("UI");
 		// The ad state changes only when an object tagged "UI" exists; navigation back to the main
 		// menu happens either way.
-		if (myGameObject != null) {
+		if (uiTag != null) {
 			AdConstants.currentState = AdConstants.States.OnMainMenu;
 			GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().ChangeState();
 
